@@ -13,8 +13,9 @@ namespace GatewayCommObjects
     /// </summary>
     public class GWCommAPI
     {
-        private class APIError
+        public class APIError
         {
+            public APIError() { }
             public APIError(string ClassName, string MethodName, string ErrDescription, string FreeText, string ErrDateTime)
             {
                 ERROR = "ERROR";

@@ -71,6 +71,23 @@ namespace GatewayCommObjects.Tests
             XElement written = controller.Elements().Single();
             Assert.True(XNode.DeepEquals(data, written));
         }
+
+        [Fact]
+        public void RequestsThatCannotBeBuiltReturnAnAPIError()
+        {
+            XElement error = new GWCommAPI().CreateRequest(null);
+
+            Assert.Equal("APIError", error.Name.LocalName);
+            Assert.Equal("ERROR", (string)error.Element("ERROR"));
+            Assert.Equal("GWCommAPI", (string)error.Element("sClassName"));
+            Assert.Equal("CreateRequest", (string)error.Element("sMethodName"));
+            Assert.Equal("Invalid Request", (string)error.Element("sFreeText"));
+
+            XElement unknownQuery = Create(eRequestType.RequestTypeRead, "FETCH", "12", "Temperature");
+
+            Assert.Equal("APIError", unknownQuery.Name.LocalName);
+            Assert.Contains("FETCH", (string)unknownQuery.Element("sErrDescription"));
+        }
     }
 
     /// <summary>
