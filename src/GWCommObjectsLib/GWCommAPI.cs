@@ -103,8 +103,7 @@ namespace GatewayCommObjects
                     query.Entities.Add(entConnection);
 
                     // convert string to real enum from querytype
-                    Type type = query.Type.GetType();
-                    query.Type = (QueryType)Enum.Parse(type, RequestData.QueryType);
+                    query.Type = (QueryType)Enum.Parse(typeof(QueryType), RequestData.QueryType);
                     xmlRequest.AddQuery(query);
                     CreatedXML = ToXElement(xmlRequest);
                 }
@@ -130,7 +129,6 @@ namespace GatewayCommObjects
                 if (RequestData.RoomNumber != string.Empty) sConnectionId = sConnectionId + "." + RequestData.RoomNumber;
                 XMLRequest   xmlRequest = new XMLRequest();
                 Query   query = new Query();
-                Entity  entRoot = new Entity();
                 Entity  entConnection = new Entity();
 
                 entConnection.AllProperties = "False";
@@ -148,7 +146,7 @@ namespace GatewayCommObjects
             {
                 CreatedXML = SetError("GWCommAPI", "", ex.ToString(), "", DateTime.Now.ToString());
             }
-            return CreatedXML; ;
+            return CreatedXML;
         }
 
         private XElement ToXElement(object obj)
@@ -159,25 +157,15 @@ namespace GatewayCommObjects
                 {
                     var xmlSerializer = new XmlSerializer(obj.GetType());
                     xmlSerializer.Serialize(streamWriter, obj);
-                    try
-                    {
-                        return XElement.Parse(Encoding.ASCII.GetString(memoryStream.ToArray()));
-                    }
-                    catch (Exception eXE)
-                    {
-                        string s = eXE.ToString();
-                        throw;
-                    }
+                    return XElement.Parse(Encoding.ASCII.GetString(memoryStream.ToArray()));
                 }
             }
         }
 
         private XElement SetError(string ClassName, string MethodName, string ErrDescription, string FreeText, string ErrDateTime)
         {
-            XElement CreatedXMLError;
             APIError error = new APIError(ClassName, MethodName, ErrDescription, FreeText, ErrDateTime);
-            CreatedXMLError = ToXElement(error);
-            return CreatedXMLError;
+            return ToXElement(error);
         }
     }
 }
