@@ -78,15 +78,15 @@ namespace GatewayCommObjects
                     if (RequestData.RoomNumber != string.Empty) sConnectionId = sConnectionId + "." + RequestData.RoomNumber;
                     XMLRequest   xmlRequest = new XMLRequest();
                     Query   query = new Query();
-                    Entity  entRoot = new Entity();
+                    Entity  entCommand = new Entity();
                     Entity  entConnection = new Entity();
                     
                     // ReadData
                     entConnection.AllProperties = "False";
                     entConnection.Id = sConnectionId;
                     entConnection.Name = "Controller";
-                    entRoot.Name = RequestData.CommandName;
-                    entRoot.Id = RequestData.CommandID;
+                    entCommand.Name = RequestData.CommandName;
+                    entCommand.Id = RequestData.CommandID;
                     if (RequestData.QueryType == "COMMAND_ACTION")
                     {
                         if (RequestData.CommandName == "VirtualTableRooms")
@@ -99,7 +99,7 @@ namespace GatewayCommObjects
                             entConnection.Id = "1";
                         }
                     }
-                    entConnection.AddEntity(entRoot);
+                    entConnection.AddEntity(entCommand);
                     query.Entities.Add(entConnection);
 
                     // convert string to real enum from querytype
