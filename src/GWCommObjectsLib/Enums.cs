@@ -1,5 +1,3 @@
-using System.Xml.Serialization;
-
 namespace GatewayCommObjects
 {
     public enum QueryType

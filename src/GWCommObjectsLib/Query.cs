@@ -5,7 +5,6 @@ namespace GatewayCommObjects
 {
     public class Query
     {
-        [XmlEnum]
         private QueryType m_type;
 
         public Query()
